@@ -366,11 +366,11 @@ namespace PELDEBEX.Library.SearchIndex
                 case RelationalOperator.Equals:
                     return LanguageService.GetString(LanguageHandle.Condition_Equals); //等于
                 case RelationalOperator.Greater:
-                    return "≥";
+                    return ">";
                 case RelationalOperator.GreaterEquals:
                     return "≮";
                 case RelationalOperator.Less:
-                    return "≯";
+                    return "<";
                 case RelationalOperator.LessEquals:
                     return "≤";
                 case RelationalOperator.StartWith:
@@ -1306,6 +1306,14 @@ namespace PELDEBEX.Library.SearchIndex
                     break;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Caption of a field: the custom field's description, else the built-in field's caption.
+        /// </summary>
+        public static string GetFieldCaption(ResultType type, string field)
+        {
+            return GetFieldCaptionCustom(type, field) ?? LanguageService.GetString(field);
         }
 
         /// <summary>

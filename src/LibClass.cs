@@ -7,10 +7,9 @@ using PELDEBEX.Client.Access.Proxy;
 using PELDEBEX.ServerCluster.Common;
 using PELDEBEX.ServerCluster.Search;
 using PELDEBEX.ServerCluster.Entity;
+using PELDEBEX.ServerCluster.Property;
 using PELDEBEX.ServerCluster.Opportunity;
 using PELDEBEX.Library.ControlLibrary;
-using PELDEBEX.Library.CommonLibrary;
-using PELDEBEX.Library.CommonLibrary.Enums;
 
 namespace PELDEBEX.Library.SearchIndex
 {
