@@ -1370,8 +1370,6 @@ namespace PELDEBEX.Library.SearchIndex
                     editor = new SpinEditCustom<long>();
                     break;
                 case DataType.Double:
-                // Money and Decimal use the double spin editor even though GetFieldTypeCustom
-                // reports Decimal as Long.
                 case DataType.Money:
                 case DataType.Decimal:
                     editor = new SpinEditCustom<double>();
@@ -1497,17 +1495,17 @@ namespace PELDEBEX.Library.SearchIndex
                     return FieldType.Datetime0;
                 case DataType.Time:
                     return FieldType.Time;
+                case DataType.Boolean:
                 case DataType.Check:
                     return FieldType.Boolean;
                 case DataType.Int16:
                 case DataType.Int32:
                     return FieldType.Int;
                 case DataType.Int64:
-                // Decimal reports Long here, while its editor is the double spin editor.
-                case DataType.Decimal:
                     return FieldType.Long;
                 case DataType.Double:
                 case DataType.Money:
+                case DataType.Decimal:
                     return FieldType.Double;
                 default:
                     return FieldType.None;

@@ -42,7 +42,8 @@ namespace PELDEBEX.Library.SearchIndex.Tests
             Assert.Equal(FieldType.Text, IndexLib.GetFieldType(ResultType.Task, null));
             Assert.Equal(FieldType.Text, IndexLib.GetFieldType(ResultType.Company, "Tier"));
             Assert.Equal(FieldType.Datetime0, IndexLib.GetFieldType(ResultType.Task, "FollowUp"));
-            Assert.Equal(FieldType.Long, IndexLib.GetFieldType(ResultType.Task, "Budget"));
+            Assert.Equal(FieldType.Double, IndexLib.GetFieldType(ResultType.Task, "Budget"));
+            Assert.Equal(FieldType.Boolean, IndexLib.GetFieldType(ResultType.Project, "Billable"));
         }
 
         [Fact]

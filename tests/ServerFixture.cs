@@ -56,6 +56,7 @@ namespace PELDEBEX.Library.SearchIndex.Tests
             server.CompanyMetaDB.Add(new CompanyMeta { Name = "Tier", DataType = DataType.Option, AllowMultipleSelect = true, DataValues = new List<string> { " Gold ", "", "  ", "Silver" } });
             server.TaskMetaDB.Add(new TaskMeta { Name = "FollowUp", DataType = DataType.DateTime });
             server.TaskMetaDB.Add(new TaskMeta { Name = "Budget", DataType = DataType.Decimal });
+            server.ProjectMetaDB.Add(new ProjectMeta { Name = "Billable", DataType = DataType.Boolean });
         }
     }
 
