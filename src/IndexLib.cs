@@ -376,7 +376,7 @@ namespace PELDEBEX.Library.SearchIndex
                 case RelationalOperator.StartWith:
                     return LanguageService.GetString(LanguageHandle.Condition_StartWith);//始于
                 case RelationalOperator.NotEquals:
-                    return LanguageService .GetString (LanguageHandle .Condition_NotEqual); //不等于
+                    return LanguageService.GetString(LanguageHandle.Condition_NotEqual); //不等于
             }
             return LanguageService.GetString(LanguageHandle.Condition_Contains);
         }
@@ -559,9 +559,9 @@ namespace PELDEBEX.Library.SearchIndex
                 case FieldType.OpportunityProperty:
                     return GetOpportunityPropertyValueEditor();
                 case FieldType.ProjectType:
-                    return GetProjectValueEditor();
+                    return GetProjectTypeValueEditor();
                 case FieldType.OpportunityType:
-                    return GetOpporunityTypeValueEditor();
+                    return GetOpportunityTypeValueEditor();
                 case FieldType.OpportunityStage:
                     return GetOpportunityStageValueEditor();
                 case FieldType.Currency:
@@ -701,7 +701,7 @@ namespace PELDEBEX.Library.SearchIndex
         /// <summary>
         /// The "None" entry with Guid.Empty comes first, then project types sorted by name.
         /// </summary>
-        private static ComboBoxEditCustom GetProjectValueEditor()
+        private static ComboBoxEditCustom GetProjectTypeValueEditor()
         {
             ComboBoxEditCustom comboBox = new ComboBoxEditCustom();
             comboBox.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
@@ -731,7 +731,7 @@ namespace PELDEBEX.Library.SearchIndex
             return comboBox;
         }
 
-        private static ComboBoxEditCustom GetOpporunityTypeValueEditor()
+        private static ComboBoxEditCustom GetOpportunityTypeValueEditor()
         {
             ComboBoxEditCustom comboBox = new ComboBoxEditCustom();
             comboBox.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
@@ -1158,7 +1158,7 @@ namespace PELDEBEX.Library.SearchIndex
                 while (stack.Count > 0)
                 {
                     Condition condition = stack.Pop();
-                    if (!condition .IsGroupCondition)
+                    if (!condition.IsGroupCondition)
                     {
                         // Only FieldType.Datetime is converted. Custom date-time fields map to
                         // Datetime0, and Date and Time fields are left untouched.
@@ -1172,9 +1172,9 @@ namespace PELDEBEX.Library.SearchIndex
                     }
                     else
                     {
-                        foreach (Condition solidCondition in condition.GroupConditions)
+                        foreach (Condition childCondition in condition.GroupConditions)
                         {
-                            stack.Push(solidCondition);
+                            stack.Push(childCondition);
                         }
                     }
                 }
