@@ -57,10 +57,10 @@ namespace PELDEBEX.Library.SearchIndex
             // The argument's string form must parse as a Guid; a null argument or a string that is
             // not a Guid throws here rather than falling back to the none caption.
             var categoryId = new Guid(arg.ToString());
-            CalendarCategory CalendarCategory;
+            CalendarCategory calendarCategory;
             // An identifier with no matching category gives the localized none caption instead of
             // an empty string.
-            return CalendarCategories.TryGetValue(categoryId, out CalendarCategory) ? CalendarCategory.Name : LanguageService.GetString("LiteralNone");
+            return CalendarCategories.TryGetValue(categoryId, out calendarCategory) ? calendarCategory.Name : LanguageService.GetString("LiteralNone");
         }
 
         /// <summary>

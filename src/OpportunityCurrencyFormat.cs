@@ -20,7 +20,7 @@ namespace PELDEBEX.Library.SearchIndex
         /// <summary>
         /// Opportunity Currency IDictionary.
         /// </summary>
-        private IDictionary<Guid, Currency> Currencys;
+        private IDictionary<Guid, Currency> Currencies;
 
         /// <summary>
         /// Default constructor.
@@ -50,19 +50,19 @@ namespace PELDEBEX.Library.SearchIndex
         /// <returns>Currency Name</returns>
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            if (Currencys == null)
+            if (Currencies == null)
             {
                 // Every currency is loaded, not only the default one, so any currency identifier
                 // on a record can be resolved.
-                Currencys = ServerProvider.Server.CurrencyDB.LoadAll().ToDictionary(p => p.Id);
+                Currencies = ServerProvider.Server.CurrencyDB.LoadAll().ToDictionary(p => p.Id);
             }
 
             // The argument must be a Guid in string form; null or other text throws.
-            var stageId = new Guid(arg.ToString());
+            var currencyId = new Guid(arg.ToString());
             Currency item;
             // This returns the currency code rather than a name or symbol; an unknown identifier
             // gives the localized none caption.
-            return Currencys.TryGetValue(stageId, out item) ? item.Code : LanguageService.GetString("LiteralNone");
+            return Currencies.TryGetValue(currencyId, out item) ? item.Code : LanguageService.GetString("LiteralNone");
         }
 
         /// <summary>

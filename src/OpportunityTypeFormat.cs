@@ -59,11 +59,11 @@ namespace PELDEBEX.Library.SearchIndex
 
             // The argument must parse as a Guid through its string form; null or invalid text
             // throws rather than returning the none caption.
-            var stageId = new Guid(arg.ToString());
+            var typeId = new Guid(arg.ToString());
             OpportunityType opportunityType;
             // An unknown opportunity type gives the localized none caption, so the index never
             // receives an empty value.
-            return OpportunityTypes.TryGetValue(stageId, out opportunityType) ? opportunityType.Name : LanguageService.GetString("LiteralNone");
+            return OpportunityTypes.TryGetValue(typeId, out opportunityType) ? opportunityType.Name : LanguageService.GetString("LiteralNone");
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace PELDEBEX.Library.SearchIndex
         /// <summary>
         /// Gets cached TaskStatus.
         /// </summary>
-        private IDictionary<Guid, TaskStatus> TaskStatuss;
+        private IDictionary<Guid, TaskStatus> TaskStatuses;
 
         /// <summary>
         /// Default constructor.
@@ -50,19 +50,19 @@ namespace PELDEBEX.Library.SearchIndex
         /// <returns>Status</returns>
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            if (TaskStatuss == null)
+            if (TaskStatuses == null)
             {
                 // Statuses are loaded once on the first call; later changes on the server are not
                 // picked up, and a repeated Id makes ToDictionary throw.
-                TaskStatuss = ServerProvider.Server.TaskStatusDB.LoadAll().ToDictionary(e => e.Id);
+                TaskStatuses = ServerProvider.Server.TaskStatusDB.LoadAll().ToDictionary(e => e.Id);
             }
 
             // The argument must parse as a Guid through its string form; null or other text
             // throws.
             var statusId = new Guid(arg.ToString());
-            TaskStatus phoneStage;
+            TaskStatus taskStatus;
             // An unknown status identifier gives the localized none caption.
-            return TaskStatuss.TryGetValue(statusId, out phoneStage) ? phoneStage.Name : LanguageService.GetString("LiteralNone");
+            return TaskStatuses.TryGetValue(statusId, out taskStatus) ? taskStatus.Name : LanguageService.GetString("LiteralNone");
         }
 
         /// <summary>

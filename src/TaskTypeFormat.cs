@@ -20,7 +20,7 @@ namespace PELDEBEX.Library.SearchIndex
         /// <summary>
         /// Gets cached TaskType.
         /// </summary>
-        private IDictionary<Guid, TaskType> TaskType;
+        private IDictionary<Guid, TaskType> TaskTypes;
 
         /// <summary>
         /// Default constructor.
@@ -51,20 +51,20 @@ namespace PELDEBEX.Library.SearchIndex
         /// <returns>TaskType name</returns>
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            if (TaskType == null)
+            if (TaskTypes == null)
             {
                 // Task types are read from the server on first use only; an Id shared by two types
                 // makes ToDictionary throw.
-                TaskType = ServerProvider.Server.TaskTypeDB.LoadAll().ToDictionary(e => e.Id);
+                TaskTypes = ServerProvider.Server.TaskTypeDB.LoadAll().ToDictionary(e => e.Id);
             }
 
             // The argument is read through its string form and must be a Guid; null or any other
             // text throws.
-            var statusId = new Guid(arg.ToString());
-            TaskType phoneStage;
+            var typeId = new Guid(arg.ToString());
+            TaskType taskType;
             // A task type that is not found gives the localized none caption rather than an empty
             // string.
-            return TaskType.TryGetValue(statusId, out phoneStage) ? phoneStage.Name : LanguageService.GetString("LiteralNone");
+            return TaskTypes.TryGetValue(typeId, out taskType) ? taskType.Name : LanguageService.GetString("LiteralNone");
         }
 
         /// <summary>

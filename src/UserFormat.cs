@@ -20,7 +20,7 @@ namespace PELDEBEX.Library.SearchIndex
         /// <summary>
         /// Gets cached User.
         /// </summary>
-        private IDictionary<Guid, UserItem> User;
+        private IDictionary<Guid, UserItem> Users;
 
         /// <summary>
         /// Default constructor.
@@ -50,11 +50,11 @@ namespace PELDEBEX.Library.SearchIndex
         /// <returns>User Name</returns>
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            if (User == null)
+            if (Users == null)
             {
                 // Users come from the shared cache, not the server proxy, and are read once on the
                 // first call.
-                this.User = Shared.UserDB.ReadAll().ToDictionary(e => e.Id);
+                this.Users = Shared.UserDB.ReadAll().ToDictionary(e => e.Id);
             }
 
             // The argument must be a list of Guids; any other type throws an invalid cast.
@@ -65,7 +65,7 @@ namespace PELDEBEX.Library.SearchIndex
                 UserItem u;
                 // Identifiers with no matching user are skipped silently, so they leave no gap or
                 // marker in the output.
-                if (User.TryGetValue(id, out u))
+                if (Users.TryGetValue(id, out u))
                 {
                     strings.Append(u.Name);
                     strings.Append(", ");
@@ -89,7 +89,7 @@ namespace PELDEBEX.Library.SearchIndex
         /// <summary>
         /// Gets a value that indicates an object to manage the formatting of an specified type.
         /// </summary>
-        public object GetFormat(Type formatAssignee)
+        public object GetFormat(Type formatType)
         {
             return Instance;
         }

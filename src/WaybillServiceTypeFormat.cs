@@ -52,10 +52,10 @@ namespace PELDEBEX.Library.SearchIndex
 
             // The argument must be a Guid in string form; null or invalid text throws here rather
             // than falling back.
-            var packageTypeId = new Guid(arg.ToString());
+            var serviceTypeId = new Guid(arg.ToString());
             WaybillServiceType type;
             // A missing service type gives the localized none caption instead of an empty result.
-            return WaybillServiceTypes.TryGetValue(packageTypeId, out type) ? type.Name : LanguageService.GetString("LiteralNone");
+            return WaybillServiceTypes.TryGetValue(serviceTypeId, out type) ? type.Name : LanguageService.GetString("LiteralNone");
         }
 
         /// <summary>

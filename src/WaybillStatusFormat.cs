@@ -20,7 +20,7 @@ namespace PELDEBEX.Library.SearchIndex
         /// <summary>
         /// WaybillStatus IDictionary.
         /// </summary>
-        private IDictionary<Guid, WaybillStatus> WaybillStatuss;
+        private IDictionary<Guid, WaybillStatus> WaybillStatuses;
 
         /// <summary>
         /// Default constructor.
@@ -50,19 +50,19 @@ namespace PELDEBEX.Library.SearchIndex
         /// <returns>Status Name</returns>
         public string Format(string format, object arg, IFormatProvider formatProvider)
         {
-            if (WaybillStatuss == null)
+            if (WaybillStatuses == null)
             {
                 // Statuses are read once on the first call; a status added later stays unknown,
                 // and a duplicate Id makes ToDictionary throw.
-                WaybillStatuss = ServerProvider.Server.WaybillStatusDB.LoadAll().ToDictionary(p => p.Id);
+                WaybillStatuses = ServerProvider.Server.WaybillStatusDB.LoadAll().ToDictionary(p => p.Id);
             }
 
             // The value must parse as a Guid from its string form; null or other text throws.
-            var stageId = new Guid(arg.ToString());
+            var statusId = new Guid(arg.ToString());
             WaybillStatus waybillStatus;
             // An unknown status gives the localized none caption, so indexed entries always carry
             // readable text.
-            return WaybillStatuss.TryGetValue(stageId, out waybillStatus) ? waybillStatus.Name : LanguageService.GetString("LiteralNone");
+            return WaybillStatuses.TryGetValue(statusId, out waybillStatus) ? waybillStatus.Name : LanguageService.GetString("LiteralNone");
         }
 
         /// <summary>
